@@ -811,6 +811,7 @@ public class GUIManager : MonoBehaviour
         else if (Input.GetKeyDown(KeyCode.Escape) && GameManager.Instance.mainstate == GameManager.MainStates.QUIT)
         {
             GameManager.Instance.mainstate = GameManager.MainStates.MENU;
+            quitObj.SetActive(false);
         }
 
         else if (Input.GetKeyDown(KeyCode.Escape) && GameManager.Instance.mainstate == GameManager.MainStates.GAME)

@@ -1,0 +1,10 @@
+// Stand-in for the share plug-in: prints what would be shared.
+using UnityEngine;
+
+public static class SocialNetworks
+{
+    public static void ShareURL(string title, string url)
+    {
+        Debug.Log("share: " + title + " " + url);
+    }
+}
