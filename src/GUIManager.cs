@@ -57,7 +57,7 @@ public class GUIManager : MonoBehaviour
 
     void Start()
 	{
-        // With no stored value, three levels count as unlocked.
+        // With no stored value, only the first mission, build index 3, is unlocked.
         Levels = PlayerPrefs.GetInt("UnlockedLevels", 3);
     }
 
@@ -514,9 +514,10 @@ public class GUIManager : MonoBehaviour
         
 
         StopScene = true;
-        // Each call unlocks one more level and saves it. A second call in the same mission would
-        // count twice.
-        Levels = Levels + 1;
+        // Levels is the build index of the furthest unlocked mission; only completing a mission at or
+        // past it unlocks the one after.
+        if (Application.loadedLevel + 1 > Levels)
+            Levels = Application.loadedLevel + 1;
         PlayerPrefs.SetInt("Kits", energymenager.Instance.HealthKits);
         GameManager.Instance.mainstate = GameManager.MainStates.MISSIONCOMPLETE;
 
@@ -800,9 +801,9 @@ public class GUIManager : MonoBehaviour
         }
 
 
-        // Back-key state machine: MENU and QUIT toggle each other, GAME pauses, OPTIONS and LOAD
-        // return to MENU. Only one branch runs per press, so a single press cannot move through
-        // two states.
+        // Back-key state machine: MENU and QUIT toggle each other, GAME pauses, OPTIONS returns as
+        // BackTOMenu does and LOAD returns to MENU. Only one branch runs per press, so a single
+        // press cannot move through two states.
         if (Input.GetKeyDown(KeyCode.Escape) && GameManager.Instance.mainstate == GameManager.MainStates.MENU)
         {
             GameManager.Instance.mainstate = GameManager.MainStates.QUIT;
@@ -823,7 +824,8 @@ public class GUIManager : MonoBehaviour
 
         else if (Input.GetKeyDown(KeyCode.Escape) && GameManager.Instance.mainstate == GameManager.MainStates.OPTIONS)
         {
-            GameManager.Instance.mainstate = GameManager.MainStates.MENU;
+            Inoptions = false;
+            GameManager.Instance.mainstate = Application.loadedLevel == 1 || Application.loadedLevel == 2 ? GameManager.MainStates.MENU : GameManager.MainStates.PAUSE;
         }
 
         else if (Input.GetKeyDown(KeyCode.Escape) && GameManager.Instance.mainstate == GameManager.MainStates.LOAD)

@@ -190,6 +190,10 @@ public class JobTests
         Assert.Equal(after, State);
         Assert.True(Shown(panel));
         Assert.False(Shown("OptionsObj"));
+        Enter("GUIManager.OnOptions", "esc");
+        Assert.Equal(after, State);
+        Assert.True(Shown(panel));
+        Assert.False(Gui.Inoptions);
     }
 
     [Fact]
@@ -259,6 +263,8 @@ public class JobTests
         Assert.True(Sound.m1[0].isPlaying && !Sound.m1[1].isPlaying);
         Assert.Equal(4, PlayerPrefs.GetInt("UnlockedLevels"));
         Assert.Equal(1, PlayerPrefs.GetInt("Kits"));
+        Enter("GUIManager.OnRestart", "GUIManager.MissionComplete");
+        Assert.Equal(4, PlayerPrefs.GetInt("UnlockedLevels"));
         Assert.Equal(MISSIONCOMPLETE, State);
         Assert.True(Shown("MissioncompleteObj") && Shown("gunimg1"));
         Assert.Contains("ad asked for", printed);
