@@ -263,11 +263,11 @@ public class JobTests
         Assert.True(Sound.m1[0].isPlaying && !Sound.m1[1].isPlaying);
         Assert.Equal(4, PlayerPrefs.GetInt("UnlockedLevels"));
         Assert.Equal(1, PlayerPrefs.GetInt("Kits"));
-        Enter("GUIManager.OnRestart", "GUIManager.MissionComplete");
-        Assert.Equal(4, PlayerPrefs.GetInt("UnlockedLevels"));
         Assert.Equal(MISSIONCOMPLETE, State);
         Assert.True(Shown("MissioncompleteObj") && Shown("gunimg1"));
         Assert.Contains("ad asked for", printed);
+        Enter("GUIManager.OnRestart", "GUIManager.MissionComplete");
+        Assert.Equal(4, PlayerPrefs.GetInt("UnlockedLevels"));
     }
 
     [Theory]
