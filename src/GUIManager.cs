@@ -506,7 +506,7 @@ public class GUIManager : MonoBehaviour
     public void MissionComplete()
     {
 
-        joystick.gameObject.GetComponent<CnControls.SimpleJoystick>().ResetVal();
+        joystick.GetComponent<CnControls.SimpleJoystick>().ResetVal();
         SoundManager.Instance.m1[1].Pause();
         SoundManager.Instance.m1[0].Play();
         SoundManager.Instance.s1[2].Pause();

@@ -29,8 +29,6 @@ namespace UnityEngine
 
         public bool activeSelf { get { return active; } }
 
-        public GameObject gameObject { get { return this; } }
-
         public IEnumerable<Component> Components { get { return components; } }
 
         /// <summary>Behaviours that have not woken yet wake when their object is made active.</summary>
