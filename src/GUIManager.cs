@@ -50,9 +50,8 @@ public class GUIManager : MonoBehaviour
         // Restores time flow when a scene loads, in case the previous scene was left paused at
         // timeScale 0.
         Time.timeScale = 1;
-        // -1 is Unity's SleepTimeout.NeverSleep, which keeps the screen on during tilt play when
-        // no touch arrives.
-        Screen.sleepTimeout = -1;
+        // Keeps the screen on during tilt play when no touch arrives.
+        Screen.sleepTimeout = SleepTimeout.NeverSleep;
     }
 
     void Start()
