@@ -31,16 +31,16 @@ public class ScoreManager : MonoBehaviour
 	/// </summary>
 	public string GetTimeString (int timeTkn)
 	{
-		int minTxt = timeTkn / 60;
-		int secTxt = timeTkn % 60;
-		if (secTxt < 10 && minTxt < 10) {
-			timeString = "0" + minTxt.ToString () + ":0" + secTxt.ToString ();
-		} else if (secTxt > 9 && minTxt < 10) {
-			timeString = "0" + minTxt.ToString () + ":" + secTxt.ToString ();
-		} else if (secTxt < 10 && minTxt > 9) {
-			timeString = minTxt.ToString () + ":0" + secTxt.ToString ();
+		int minutes = timeTkn / 60;
+		int seconds = timeTkn % 60;
+		if (seconds < 10 && minutes < 10) {
+			timeString = "0" + minutes.ToString () + ":0" + seconds.ToString ();
+		} else if (seconds > 9 && minutes < 10) {
+			timeString = "0" + minutes.ToString () + ":" + seconds.ToString ();
+		} else if (seconds < 10 && minutes > 9) {
+			timeString = minutes.ToString () + ":0" + seconds.ToString ();
 		} else {
-			timeString = minTxt.ToString () + ":" + secTxt.ToString ();
+			timeString = minutes.ToString () + ":" + seconds.ToString ();
 		}  
 		return timeString;
 	}

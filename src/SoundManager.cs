@@ -139,9 +139,9 @@ public class SoundManager : MonoBehaviour
 	public void BodyHit()
     {
         
-       // Random.Range with ints excludes the upper bound, so dex is always 5.
-       int dex= Random.Range(5,6);
-        s1[dex].Play();
+       // Random.Range with ints excludes the upper bound, so index is always 5.
+       int index= Random.Range(5,6);
+        s1[index].Play();
 
     }
 
